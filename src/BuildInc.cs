@@ -1,0 +1,69 @@
+using System;
+using System.IO;
+
+namespace BuildInc {
+    class BuildInc {
+        static void Main(string[] args) {
+            // Reads the whole header into memory so a single line can be replaced in place and all
+            // lines written back in their original order.
+            string[] content = System.IO.File.ReadAllLines(@"Q:\Work\SxFX3\FX3\Firmware\SxFX3\version.h");
+            int index;
+            int counter = 0;
+            string tempsubmajor = "";
+            string tempsubusage = "";
+            string tempsubtotal = "";
+            bool found = false;
+
+
+            foreach (string line in content) {
+                //Get Major
+                if (line.Contains("MAJOR_VERSION ")) {    // Has the string "MAJOR_VERSION " in it?
+                    index = line.LastIndexOf("MAJOR_VERSION ");         // Get the last position of that string
+                    if (index >= 0) {                   // If it actually get a hit, take the text after it
+                        // 14 is the length of "MAJOR_VERSION ", so this takes the text after the
+                        // name; the last character is then dropped.
+                        tempsubmajor = line.Substring(index + 14);
+                        index = tempsubmajor.Length - 1;
+                        tempsubmajor = tempsubmajor.Remove(index, 1);
+                    }
+                }
+
+                if (line.Contains("MINOR_VERSION ")) {    // Has the string "MINOR_VERSION " in it?
+                    index = line.LastIndexOf("MINOR_VERSION ");         // Get the last position of that string
+                        // Appends to the major text, so a major line must come before the minor
+                        // line for "major.minor" to form.
+                        tempsubmajor = tempsubmajor+ "."+line.Substring(index+14);
+                    index = tempsubmajor.Length - 1;
+                    tempsubmajor = tempsubmajor.Remove(index, 1);
+                }
+
+                if (line.Contains("BUILD_VERSION ")) {    // Has the string "BUILD_VERSION " in it?
+                    index = line.LastIndexOf("BUILD_VERSION ");         // Get the last position of that string
+                    if (index >= 0) {                   // If it actually get a hit, take the text after it
+                        tempsubusage = line.Substring(index + 14);
+                        tempsubtotal = tempsubusage;
+
+                        // The build text must be only digits up to the end of the line, or this
+                        // conversion throws.
+                        int i = Convert.ToInt32(tempsubusage);  // Convert the string to integer
+                        i++;                                    // Increment it
+                        string str = i.ToString();                  // Convert the int back to string
+                        // Replace changes every copy of the old number text in the line, not only
+                        // the value.
+                        content[counter] = line.Replace(tempsubtotal, str);
+                        found = true;
+                        // Stops at the first build line, so counter still points at the line that
+                        // was changed.
+                        break;
+                    }
+                }
+
+                counter++;
+            }
+
+            if (found) {
+                System.IO.File.WriteAllLines(@"Q:\Work\SxFX3\FX3\Firmware\SxFX3\version.h", content);
+            }
+        }
+    }
+}
