@@ -41,16 +41,17 @@ namespace BuildInc {
                     index = line.LastIndexOf("BUILD_VERSION ");         // Get the last position of that string
                     if (index >= 0) {                   // If it actually get a hit, take the text after it
                         tempsubusage = line.Substring(index + 14);
+                        // The number is the digits after any spaces; a comment or other text after
+                        // them stays. With no digits there, this conversion throws.
+                        int length = tempsubusage.Length - tempsubusage.TrimStart().Length;
+                        while (length < tempsubusage.Length && Char.IsDigit(tempsubusage[length])) length++;
+                        tempsubusage = tempsubusage.Substring(0, length);
                         tempsubtotal = tempsubusage;
-
-                        // The build text must be only digits up to the end of the line, or this
-                        // conversion throws.
                         int i = Convert.ToInt32(tempsubusage);  // Convert the string to integer
                         i++;                                    // Increment it
                         string str = i.ToString();                  // Convert the int back to string
-                        // Replace changes every copy of the old number text in the line, not only
-                        // the value.
-                        content[counter] = line.Replace(tempsubtotal, str);
+                        // Replaces only the spaces and number after the name; the rest of the line stays.
+                        content[counter] = line.Remove(index + 14, tempsubtotal.Length).Insert(index + 14, str);
                         found = true;
                         // Stops at the first build line, so counter still points at the line that
                         // was changed.

@@ -21,13 +21,16 @@ namespace BuildInc.Tests {
             return (process.ExitCode, File.ReadAllText(Path.Combine(dir, Header)));
         }
 
-        [Fact]
-        public void RaisesBuildNumberAndKeepsOtherLines() {
+        [Theory]
+        [InlineData("#define BUILD_VERSION 99", "#define BUILD_VERSION 100")]
+        // Digits in the name and a comment after the number stay as they are.
+        [InlineData("#define FX3_BUILD_VERSION 3 // auto", "#define FX3_BUILD_VERSION 4 // auto")]
+        public void RaisesBuildNumberAndKeepsOtherLines(string buildLine, string raisedLine) {
             var (exitCode, header) = Run("#ifndef VERSION_H\n#define VERSION_H\n#define MAJOR_VERSION 1\n"
-                + "#define MINOR_VERSION 4\n#define BUILD_VERSION 99\n#endif\n");
+                + "#define MINOR_VERSION 4\n" + buildLine + "\n#endif\n");
             Assert.Equal(0, exitCode);
             Assert.Equal("#ifndef VERSION_H\n#define VERSION_H\n#define MAJOR_VERSION 1\n"
-                + "#define MINOR_VERSION 4\n#define BUILD_VERSION 100\n#endif\n", header);
+                + "#define MINOR_VERSION 4\n" + raisedLine + "\n#endif\n", header);
         }
 
         [Fact]
@@ -40,7 +43,7 @@ namespace BuildInc.Tests {
 
         [Fact]
         public void FailsOnBuildValueThatIsNotANumber() {
-            string original = "#define BUILD_VERSION 12 // auto\n";
+            string original = "#define BUILD_VERSION auto\n";
             var (exitCode, header) = Run(original);
             Assert.NotEqual(0, exitCode);
             Assert.Equal(original, header);
