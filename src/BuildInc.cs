@@ -10,8 +10,8 @@ namespace BuildInc {
             int index;
             int counter = 0;
             string tempsubmajor = "";
-            string tempsubusage = "";
-            string tempsubtotal = "";
+            string tempsubbuild = "";
+            string oldbuild = "";
             bool found = false;
 
 
@@ -40,18 +40,18 @@ namespace BuildInc {
                 if (line.Contains("BUILD_VERSION ")) {    // Has the string "BUILD_VERSION " in it?
                     index = line.LastIndexOf("BUILD_VERSION ");         // Get the last position of that string
                     if (index >= 0) {                   // If it actually get a hit, take the text after it
-                        tempsubusage = line.Substring(index + 14);
+                        tempsubbuild = line.Substring(index + 14);
                         // The number is the digits after any spaces; a comment or other text after
                         // them stays. With no digits there, this conversion throws.
-                        int length = tempsubusage.Length - tempsubusage.TrimStart().Length;
-                        while (length < tempsubusage.Length && Char.IsDigit(tempsubusage[length])) length++;
-                        tempsubusage = tempsubusage.Substring(0, length);
-                        tempsubtotal = tempsubusage;
-                        int i = Convert.ToInt32(tempsubusage);  // Convert the string to integer
+                        int length = tempsubbuild.Length - tempsubbuild.TrimStart().Length;
+                        while (length < tempsubbuild.Length && Char.IsDigit(tempsubbuild[length])) length++;
+                        tempsubbuild = tempsubbuild.Substring(0, length);
+                        oldbuild = tempsubbuild;
+                        int i = Convert.ToInt32(tempsubbuild);  // Convert the string to integer
                         i++;                                    // Increment it
                         string str = i.ToString();                  // Convert the int back to string
                         // Replaces only the spaces and number after the name; the rest of the line stays.
-                        content[counter] = line.Remove(index + 14, tempsubtotal.Length).Insert(index + 14, str);
+                        content[counter] = line.Remove(index + 14, oldbuild.Length).Insert(index + 14, str);
                         found = true;
                         // Stops at the first build line, so counter still points at the line that
                         // was changed.
